@@ -1,0 +1,24 @@
+using UnityEngine;
+using KSP.UI.Screens;
+using BahaTurret;
+
+namespace NorthKerbinMod
+{
+	//ModuleArmor, but for parts => ModuleArmor for parts IS NOT A DAMAGE UPGRADE, only a means of changing the part's mass.
+	class HarpArmor : PartModule
+	{
+		[UI_FloatRange(minValue = 0f, maxValue = 300f, stepIncrement = 5f)]
+		[KSPField(isPersistant = true, guiActive = true, guiActiveEditor = true, guiName = "Armor")]
+		public static float partArmor = 50f;
+		[KSPField(isPersistant = true)]
+		public static float baseMass;
+		
+		//part armor slider that increases the part's mass as you increase it
+		public override void OnInitialize()
+		{
+			part.mass = HarpArmor.baseMass + HarpArmor.partArmor/40;
+			part.crashTolerance = HarpArmor.partArmor * part.mass;
+			part.maxTemp = 500 + HarpArmor.partArmor * 100;
+		}
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+using KSP.UI.Screens;
+using BahaTurret;
+
+namespace NorthKerbinMod
+{
+	class ModuleVariableNuke : ModuleWeapon
+	{
+	}
+}
