@@ -141,7 +141,7 @@ namespace UnityEngine
 
 		static void Call(MonoBehaviour b, string method)
 		{
-			MethodInfo m = b.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+			MethodInfo m = b.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 			if (m != null) m.Invoke(b, null);
 		}
 
