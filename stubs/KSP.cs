@@ -24,7 +24,7 @@ public class PartModule : MonoBehaviour
 	public Part part;
 	public Vessel vessel;
 
-	public enum StartState { None, Flying }
+	public enum StartState { Flying }
 
 	public virtual void OnStart(StartState state)
 	{
