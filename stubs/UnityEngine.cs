@@ -11,13 +11,14 @@ namespace UnityEngine
 	{
 		public string name;
 
-		//a copy of the GameObject and its components, placed at the position
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+		//a copy of the GameObject and its components, placed at the position, in the parent if given
+		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent = null)
 		{
 			GameObject from = (GameObject)original;
 			GameObject copy = new GameObject(from.name);
 			copy.active = from.active;
 			copy.transform.position = position;
+			copy.transform.parent = parent;
 			foreach (Component c in from.components)
 			{
 				Component made = (Component)c.MemberwiseClone();
@@ -27,8 +28,10 @@ namespace UnityEngine
 			return copy;
 		}
 
+		//with its children
 		public static void Destroy(GameObject gameObject)
 		{
+			foreach (GameObject child in Engine.objects.Where(g => g.transform.parent == gameObject.transform).ToArray()) Destroy(child);
 			Engine.objects.Remove(gameObject);
 		}
 
@@ -188,6 +191,14 @@ namespace UnityEngine
 	{
 		public static float fixedDeltaTime = 0.02f;
 		public static float time;
+	}
+
+	public static class Mathf
+	{
+		public static float Max(float a, float b)
+		{
+			return Math.Max(a, b);
+		}
 	}
 
 	public static class Debug

@@ -36,8 +36,7 @@ class Program
 		//a vessel of targets, one armoured, and a nuclear explosive with napalm
 		Vessel targets = new GameObject("targets").AddComponent<Vessel>();
 		Part[] parts = { Build("target at 50 m", 50, 0, targets), Build("armoured target at 900 m", 900, 0, targets), Build("target at 2000 m", 2000, 0, targets), Build("target at 3100 m", 3100, 0, targets) };
-		HarpArmor.baseMass = 2;
-		parts[1].gameObject.AddComponent<HarpArmor>();
+		parts[1].gameObject.AddComponent<HarpArmor>().baseMass = 2;
 		Part nuke = Build("nuclear explosive", 0, 0, null);
 		nuke.gameObject.AddComponent<MissileLauncher>();
 		ModuleNuclearExplosive explosive = nuke.gameObject.AddComponent<ModuleNuclearExplosive>();
@@ -51,7 +50,7 @@ class Program
 		Console.WriteLine("detonate at 2 s: nuclear explosive still there: " + Object.FindObjectsOfType<Part>().Contains(nuke));
 		Run(200);
 		explosive.DetonateAG(new KSPActionParam());
-		Run(600);
+		Run(100);
 		Part bomber = Build("kinetic bombarder", 3000, 0, null);
 		bomber.gameObject.AddComponent<ModuleKineticBombarder>();
 		bomber.rb.velocity = new Vector3(0, -800, 0);
@@ -62,5 +61,7 @@ class Program
 		foreach (Part p in parts) Console.WriteLine(p.gameObject.name + ": temperature " + p.temperature + (Object.FindObjectsOfType<Part>().Contains(p) ? "" : ", destroyed"));
 		foreach (KSPParticleEmitter e in Object.FindObjectsOfType<KSPParticleEmitter>()) Console.WriteLine("effect placed: " + e.gameObject.name + " at " + e.transform.position.x + " m, emitting " + e.emit);
 		Console.WriteLine("fires burning: " + Object.FindObjectsOfType<FireFunction>().Length);
+		Run(500);
+		Console.WriteLine("after flameTime: fires burning " + Object.FindObjectsOfType<FireFunction>().Length + ", effects placed " + Object.FindObjectsOfType<KSPParticleEmitter>().Length);
 	}
 }

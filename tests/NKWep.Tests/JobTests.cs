@@ -55,7 +55,7 @@ public class JobTests
 	public void NuclearExplosiveDetonatesOnceAfterItsArmTime()
 	{
 		ModuleNuclearExplosive nuke = Nuke(0, false);
-		Part near = Build(500), far = Build(1500);
+		Part near = Build(500), edge = Build(950), far = Build(1500);
 		Run(100);
 		nuke.DetonateAG(new KSPActionParam());
 		Run(1);
@@ -69,6 +69,7 @@ public class JobTests
 		Assert.Single(Object.FindObjectsOfType<progressiveExplosion>());
 		Run(100);
 		Assert.False(Alive(near));
+		Assert.True(edge.rb.velocity.x >= 0);
 		Assert.Equal(0, far.temperature);
 	}
 
@@ -98,6 +99,7 @@ public class JobTests
 		Assert.Single(Object.FindObjectsOfType<FireFunction>());
 		Run(10);
 		Assert.Empty(Object.FindObjectsOfType<FireFunction>());
+		Assert.Empty(Object.FindObjectsOfType<KSPParticleEmitter>());
 	}
 
 	[Fact]
@@ -152,10 +154,11 @@ public class JobTests
 	[Fact]
 	public void ArmourSetsMassCrashToleranceAndMaxTemp()
 	{
-		HarpArmor.baseMass = 2;
-		Part armoured = Build(0);
-		armoured.gameObject.AddComponent<HarpArmor>();
+		Part armoured = Build(0), heavier = Build(10);
+		armoured.gameObject.AddComponent<HarpArmor>().baseMass = 2;
+		heavier.gameObject.AddComponent<HarpArmor>().partArmor = 100;
 		Run(1);
 		Assert.Equal((3.25f, 162.5f, 5500f), (armoured.mass, armoured.crashTolerance, armoured.maxTemp));
+		Assert.Equal((2.5f, 250f, 10500f), (heavier.mass, heavier.crashTolerance, heavier.maxTemp));
 	}
 }

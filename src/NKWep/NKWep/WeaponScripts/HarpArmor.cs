@@ -9,16 +9,16 @@ namespace NorthKerbinMod
 	{
 		[UI_FloatRange(minValue = 0f, maxValue = 300f, stepIncrement = 5f)]
 		[KSPField(isPersistant = true, guiActive = true, guiActiveEditor = true, guiName = "Armor")]
-		public static float partArmor = 50f;
+		public float partArmor = 50f;
 		[KSPField(isPersistant = true)]
-		public static float baseMass;
+		public float baseMass;
 		
 		//part armor slider that increases the part's mass as you increase it
 		public override void OnInitialize()
 		{
-			part.mass = HarpArmor.baseMass + HarpArmor.partArmor/40;
-			part.crashTolerance = HarpArmor.partArmor * part.mass;
-			part.maxTemp = 500 + HarpArmor.partArmor * 100;
+			part.mass = baseMass + partArmor/40;
+			part.crashTolerance = partArmor * part.mass;
+			part.maxTemp = 500 + partArmor * 100;
 		}
 	}
 }

@@ -31,7 +31,7 @@ namespace NorthKerbinMod
 			fire.sourceVessel = sourceVessel;
 			
 			//and FX
-			fire.fireFX = (GameObject) Instantiate (exploModel, position, rotation); //instantiates fire
+			fire.fireFX = (GameObject) Instantiate (exploModel, position, rotation, fireObject.transform); //instantiates fire
 		}
 
 		//PROGRESSIVE EXPLOSION

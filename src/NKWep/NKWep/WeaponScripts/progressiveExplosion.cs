@@ -24,7 +24,7 @@ namespace NorthKerbinMod
 		public void FixedUpdate()
 		{
 			//base explosion stuff (power is lessened because the explosion becomes larger)
-			ExplosionFX.DoExplosionDamage(transform.position, power = power - 2f, 500f, baseRadius = baseRadius + 11, sourceVessel);
+			ExplosionFX.DoExplosionDamage(transform.position, power = Mathf.Max(power - 2f, 0f), 500f, baseRadius = baseRadius + 11, sourceVessel);
 			
 			//for testing
 			Debug.Log ("THIS WORKS!!!");
