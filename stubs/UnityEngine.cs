@@ -12,14 +12,13 @@ namespace UnityEngine
 		public string name;
 
 		//a copy of the GameObject and its components, placed at the position, in the parent if given
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent = null)
+		public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation, Transform parent = null)
 		{
-			GameObject from = (GameObject)original;
-			GameObject copy = new GameObject(from.name);
-			copy.active = from.active;
+			GameObject copy = new GameObject(original.name);
+			copy.active = original.active;
 			copy.transform.position = position;
 			copy.transform.parent = parent;
-			foreach (Component c in from.components)
+			foreach (Component c in original.components)
 			{
 				Component made = (Component)c.MemberwiseClone();
 				made.gameObject = copy;

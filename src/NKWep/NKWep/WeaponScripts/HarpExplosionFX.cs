@@ -31,7 +31,7 @@ namespace NorthKerbinMod
 			fire.sourceVessel = sourceVessel;
 			
 			//and FX
-			fire.fireFX = (GameObject) Instantiate (exploModel, position, rotation, fireObject.transform); //instantiates fire
+			fire.fireFX = Instantiate (exploModel, position, rotation, fireObject.transform); //instantiates fire
 		}
 
 		//PROGRESSIVE EXPLOSION
@@ -64,7 +64,7 @@ namespace NorthKerbinMod
 			Debug.Log ("Values Set");
 
 			//VISUAL FX ARE NEXT
-			GameObject exploObject = (GameObject) Instantiate (exploModel, position, rotation);
+			GameObject exploObject = Instantiate (exploModel, position, rotation);
 			exploObject.SetActive(true);
 
 			ExplosionFX exploFX = exploObject.AddComponent<ExplosionFX>();
