@@ -9,7 +9,7 @@ namespace NorthKerbinMod
 		//seperate napalm fire handler
 		public static void CreateNewNapalmFire(Vector3 position, float radius, float heat, float time, Vessel sourceVessel, Vector3 direction, string fireModelPath)
 		{
-			GameObject exploModel = GameDatabase.Instance.GetModel(fireModelPath); //finds the fireball/fire model
+			GameObject fireModel = GameDatabase.Instance.GetModel(fireModelPath); //finds the fireball/fire model
 			Quaternion rotation = Quaternion.LookRotation(VectorUtils.GetUpDirection(position)); //orients the fire along the local up direction
 			
 			// initializes the gameobject
@@ -31,7 +31,7 @@ namespace NorthKerbinMod
 			fire.sourceVessel = sourceVessel;
 			
 			//and FX
-			fire.fireFX = Instantiate (exploModel, position, rotation, fireObject.transform); //instantiates fire
+			fire.fireFX = Instantiate (fireModel, position, rotation, fireObject.transform); //instantiates fire
 		}
 
 		//PROGRESSIVE EXPLOSION
